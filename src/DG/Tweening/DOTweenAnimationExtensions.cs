@@ -1,0 +1,14 @@
+using UnityEngine;
+
+namespace DG.Tweening{
+    public static class DOTweenAnimationExtensions
+    {
+        /// <summary>
+        /// True when the component is a T or derives from it; false for null.
+        /// </summary>
+        public static bool IsSameOrSubclassOf<T>(this Component t)
+        {
+            return t is T;
+        }
+    }
+}
