@@ -81,7 +81,7 @@ public class Football : MonoBehaviour
         }
         distance = Mathf.RoundToInt(transform.position.z);
         // After the kick, time spent on the plane adds up across bounces. Once it passes 1 s the
-        // ball is frozen and the game ends.
+        // ball is frozen and the game ends, once.
         if (isActive && isGround)
         {
             stopTime += Time.deltaTime;
@@ -93,6 +93,7 @@ public class Football : MonoBehaviour
                 // Discrete first.
                 rg.collisionDetectionMode = CollisionDetectionMode.Discrete;
                 rg.isKinematic = true;
+                isActive = false;
                 Manager.Instance.EndGame();
             }
         }

@@ -40,9 +40,9 @@ public class LobbyManager : MonoBehaviour
     {
         while (true)
         {
-            // Stored as DayOfYear*720 + Hour*60 + Minute; for example day 10 at 03:05 gives 7200 +
-            // 180 + 5 = 7385.
-            var a = 1.0f * (System.DateTime.Now.DayOfYear * 720 + System.DateTime.Now.Hour * 60 + System.DateTime.Now.Minute);
+            // Stored as DayOfYear*1440 + Hour*60 + Minute, the minute count Manager reads; for example
+            // day 10 at 03:05 gives 14400 + 180 + 5 = 14585.
+            var a = 1.0f * (System.DateTime.Now.DayOfYear * 1440 + System.DateTime.Now.Hour * 60 + System.DateTime.Now.Minute);
             PlayerPrefs.SetFloat("LastTime", a);
             // Real-time wait keeps the one-second save running when timeScale is 0.
             yield return new WaitForSecondsRealtime(1);
