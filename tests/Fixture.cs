@@ -11,9 +11,9 @@ using Xunit;
 
 /// <summary>
 /// Each test starts with a fresh engine, a fresh PlayerPrefs file and the game's static state cleared,
-/// then loads the scenes that the example builds.
+/// then loads the scenes that the example builds; no script may throw.
 /// </summary>
-public abstract class Fixture
+public abstract class Fixture : IDisposable
 {
     static Fixture() => Scenes.Register();
 
@@ -26,6 +26,9 @@ public abstract class Fixture
         SetStatic(typeof(KeyWord), "keyWord", null);
         SetStatic(typeof(Manager), "perfectCount", 0);
     }
+
+    /// <summary>A script that throws fails the test, though the run goes on as in Unity.</summary>
+    public void Dispose() => Assert.DoesNotContain(Engine.Output, line => line.StartsWith("exception:"));
 
     static void SetStatic(Type type, string name, object value) =>
         type.GetField(name, BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, value);
