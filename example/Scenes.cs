@@ -324,7 +324,7 @@ public static class Scenes
     static Mesh Quad(string name) => new Mesh
     {
         name = name,
-        vertices = new[] { new Vector3(-0.5f, 0, -0.5f), new Vector3(0.5f, 0, -0.5f), new Vector3(-0.5f, 0, 0.5f), new Vector3(0.5f, 0, 0.5f) }
+        vertices = new[] { new Vector3(0, 0, 0), new Vector3(1, 0, 0), new Vector3(0, 0, 1), new Vector3(1, 0, 1) }
     };
 
     public static void Main001()

@@ -32,6 +32,8 @@ public class Football : MonoBehaviour
 
     private int count = 1;
     private bool isGround = true;
+    // Pieces of ground being touched: where two pieces meet the ball touches both.
+    private int groundContacts;
 
     public float extraTimes;
 
@@ -134,6 +136,7 @@ public class Football : MonoBehaviour
             {
                 asou.PlayOneShot(aclips[0]);
             }
+            groundContacts++;
             isGround = true;
         }
     }
@@ -142,7 +145,9 @@ public class Football : MonoBehaviour
     {
         if (c.collider.CompareTag("Plane"))
         {
-            isGround = false;
+            // Leaving one piece while still on the next keeps the ball on the ground.
+            groundContacts--;
+            isGround = groundContacts > 0;
         }
     }
 

@@ -19,10 +19,11 @@ public class FootballTests : Fixture
         Engine.Frame();
     }
 
-    /// <summary>A tap 30 frames after the load finds the pointer straight ahead; an earlier one misses.</summary>
+    /// <summary>A tap 30 frames after the load finds the pointer straight ahead; one at once misses, and the ball
+    /// comes to rest across the seam of two pieces of ground.</summary>
     static void Kick(bool perfect)
     {
-        Engine.Frames(perfect ? 28 : 10);
+        Engine.Frames(perfect ? 28 : 0);
         Engine.Click();
     }
 
