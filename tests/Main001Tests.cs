@@ -104,6 +104,8 @@ public class Main001Tests : Fixture
         Assert.Equal((5, 1), (JumpDatatManager.Instance.DiamondNumber, PlayerPrefs.GetInt("Skin3")));
         Assert.Equal("2", Text("UnlockedSkins"));
         AssertEquipped();
+        Engine.Press("Use");
+        Assert.Equal(5, JumpDatatManager.Instance.DiamondNumber);
     }
 
     [Fact]
