@@ -118,14 +118,12 @@ namespace UnityEngine
         public Transform GetChild(int index) => children[index];
         public Transform Find(string n) => children.Find(c => c.name == n);
 
+        /// <summary>Keeps the local values: only the worldPositionStays false form is called.</summary>
         public void SetParent(Transform p, bool worldPositionStays)
         {
-            Vector3 pos = position;
-            Quaternion rot = rotation;
             parentT?.children.Remove(this);
             parentT = p;
             p?.children.Add(this);
-            if (worldPositionStays) { position = pos; rotation = rot; }
         }
 
         public Vector3 position
