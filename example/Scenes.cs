@@ -114,6 +114,7 @@ public static class Scenes
         GameObject[] selecteds = new GameObject[12], priceTags = new GameObject[12], locks = new GameObject[12];
         Button[] selects = new Button[12];
         SkinPanel skinPanel = null;
+        Sprite lockSprite = Asset<Sprite>("lock");
         for (int i = 0; i < 12; i++)
         {
             int id = i;
@@ -122,7 +123,7 @@ public static class Scenes
             selecteds[i] = selects[i].gameObject;
             priceTags[i] = Btn("Buy" + i, skins, () => skinPanel.UnlockSkin(id)).gameObject;
             Txt("Price" + i, priceTags[i], prices[i].ToString());
-            locks[i] = Obj("Lock" + i, skins);
+            locks[i] = Add<Image>(Obj("Lock" + i, skins), "sprite", lockSprite).gameObject;
         }
         skinPanel = Add<SkinPanel>(skins, "prices", prices, "goBtnSelecteds", selecteds, "goPrices", priceTags,
             "lockedFlags", locks, "btnSelects", selects);
@@ -188,6 +189,10 @@ public static class Scenes
         Btn("Get", end, endPanel.GetReward);
         Btn("Double", end, endPanel.DoubleGetReward);
 
+        // Built before Manager, so the stored mute applies before Manager's Start plays the welcome clip.
+        GameObject audio = Obj("AudioButtons", canvas);
+        Add<AudioBtnManager>(audio, "audio_On", Add<Button>(Obj("AudioOn", audio)), "audio_Off", Add<Button>(Obj("AudioOff", audio)));
+
         GameObject managerObject = Obj("Manager");
         Manager manager = Add<Manager>(managerObject, "pointDO", pointDO, "manDO", manDO, "pointTr", pointer.transform,
             "manAnim", Add<Animator>(kicker), "football", football, "endPanel", endPanel, "mapList", maps,
@@ -200,9 +205,6 @@ public static class Scenes
             "aclips", new[] { Asset<AudioClip>("welcome"), Asset<AudioClip>("kick"), Asset<AudioClip>("perfectKick") });
         Btn("GetOff", offPanel, manager.GetOffCoin);
         Btn("DoubleOff", offPanel, manager.GetDoubleOffCoin);
-
-        GameObject audio = Obj("AudioButtons", canvas);
-        Add<AudioBtnManager>(audio, "audio_On", Add<Button>(Obj("AudioOn", audio)), "audio_Off", Add<Button>(Obj("AudioOff", audio)));
     }
 
     // ---- JumpGame: the pile hopping ----
@@ -222,7 +224,7 @@ public static class Scenes
         Add<SpriteRenderer>(effect);
         Add<WoodenPileContrller>(pile, "notSpwanObstacle", notSpawn, "spawnPoint", Obj("spawnPoint", pile, 0, 1, 0).transform,
             "effectImage", effect, "Diamond", diamond, "obstacleList", obstacles,
-            "DiamondOrObstacleSpwanPoint", new[] { Obj("SpawnLeft", pile, -0.3f, 0.75f, 0).transform, Obj("SpawnRight", pile, 0.3f, 0.75f, 0).transform });
+            "DiamondOrObstacleSpwanPoint", new[] { Obj("SpawnLeft", pile, -0.35f, 0.75f, 0).transform, Obj("SpawnRight", pile, 0.35f, 0.75f, 0).transform });
         return pile;
     }
 
@@ -273,12 +275,13 @@ public static class Scenes
         GameObject diamond = Prefab(Obj("Diamond"));
         Add<JumpDiamondContrller>(diamond);
         Add<SphereCollider>(diamond, "isTrigger", true, "radius", 0.2f);
+        // An obstacle spans x 0.275 to 0.425 from the pile's centre: a player (radius 0.25) landing centred clears it.
         var obstacles = new GameObject[2];
         for (int i = 0; i < 2; i++)
         {
             obstacles[i] = Prefab(Obj("Obstacle" + i));
             Add<ObstacleContrller>(obstacles[i]);
-            Add<BoxCollider>(obstacles[i], "isTrigger", true, "size", new Vector3(0.3f, 0.5f - 0.2f * i, 0.3f));
+            Add<BoxCollider>(obstacles[i], "isTrigger", true, "size", new Vector3(0.15f, 0.5f - 0.2f * i, 0.3f));
         }
         GameObject piles = Obj("WoodenPiles");
         var pileList = new List<WoodenPileContrller>();
@@ -351,18 +354,24 @@ public static class Scenes
         Btn("PlaySfx", as01, () => sfx.PlaySfx(clip));
 
         GameObject canvas = Obj("Canvas");
-        GameObject unlockPanel = Obj("UnlockPanel", canvas);
         Game_Controller controller = Add<Game_Controller>(Obj("GameController"), "unlockSkinsNumber", 1,
             "unlockSkinNumbers", Txt("UnlockedSkins", canvas, "1"));
         Sprite[] useSprites = Sprites("use", 2);
-        UnlockSkinConditonShowmanager unlock = Add<UnlockSkinConditonShowmanager>(Obj("UnlockSkin", canvas),
-            "gameController", controller, "skinCanvasGroup", Add<CanvasGroup>(Obj("SkinPanel", canvas), "alpha", 0f),
-            "totas", Add<CanvasGroup>(Obj("Toast", canvas), "alpha", 0f), "t_CanvasGroup", Add<CanvasGroup>(unlockPanel),
-            "condition", 20, "conditioImage", Add<Image>(Obj("ConditionImage", unlockPanel)),
-            "tar_Toggle", Add<Toggle>(Obj("SkinToggle", canvas)), "tar_Material", new Material { name = "skin3", color = new Color(1, 0.5f, 0) },
-            "tar_ID", 3, "useButtonImageList", useSprites, "useButton", Add<Image>(Obj("UseImage", unlockPanel), "sprite", useSprites[0]));
-        Btn("Use", unlockPanel, unlock.UseSkinButtomOnClik);
-        Btn("OK", unlockPanel, unlock.OKOnClik);
+        CanvasGroup skinPanel = Add<CanvasGroup>(Obj("SkinPanel", canvas), "alpha", 0f), toast = Add<CanvasGroup>(Obj("Toast", canvas), "alpha", 0f);
+        // One unlock panel per skin; names after the first carry a suffix, and the second skin is already unlocked.
+        void UnlockPanel(string suffix, int id, Color colour, bool unlocked)
+        {
+            GameObject panel = Obj("UnlockPanel" + suffix, canvas);
+            UnlockSkinConditonShowmanager unlock = Add<UnlockSkinConditonShowmanager>(Obj("UnlockSkin" + suffix, canvas),
+                "gameController", controller, "skinCanvasGroup", skinPanel, "totas", toast, "t_CanvasGroup", Add<CanvasGroup>(panel),
+                "condition", 20, "conditioImage", Add<Image>(Obj("ConditionImage" + suffix, panel)), "isUnlock", unlocked,
+                "tar_Toggle", Add<Toggle>(Obj("SkinToggle" + suffix, canvas)), "tar_Material", new Material { name = "skin" + id, color = colour },
+                "tar_ID", id, "useButtonImageList", useSprites, "useButton", Add<Image>(Obj("UseImage" + suffix, panel), "sprite", useSprites[0]));
+            Btn("Use" + suffix, panel, unlock.UseSkinButtomOnClik);
+            Btn("OK" + suffix, panel, unlock.OKOnClik);
+        }
+        UnlockPanel("", 3, new Color(1, 0.5f, 0), false);
+        UnlockPanel("Unlocked", 5, new Color(0, 0.5f, 1), true);
 
         GameObject player = Obj("Player", null, 0, 0, -2);
         player.tag = "Player";

@@ -18,6 +18,8 @@ using UnityEngine;
         {
             if (other.CompareTag("Player"))
             {
+                // The run's score reaches the game-over panel before it opens.
+                JumpUIManager.instance.gameover.UpdateData(other.GetComponent<JumpPlayerContrller>().score);
                 // The state changes first, so the player's scripted motion stops before the push.
                 JumpGameStatusManager.Instance.GameOver();
 

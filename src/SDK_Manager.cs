@@ -89,13 +89,15 @@ public class SDK_Manager : MonoBehaviour
     }
 
     //打点
-    public void SendEvent()
+    public void SendEvent(string eventMsg)
     {
+        sdk.sendEvent(eventMsg);
     }
 
     //话费
-    public void PayPlatform()
+    public void PayPlatform(string orderID, string pName, string param, int money, int flag)
     {
+        sdk.payPlatform(orderID, pName, param, money, flag);
     }
 
     //登录

@@ -227,7 +227,7 @@ public class FootballTests : Fixture
         Assert.True(Active("AudioOn"));
         AudioListener.volume = 1;
         Open(0);
-        Assert.Equal(0, AudioListener.volume);
+        Assert.Equal((0f, 1), (AudioListener.volume, Count("sound: welcome")));
         Engine.Press("AudioOn");
         Assert.Equal((1f, 1), (AudioListener.volume, PlayerPrefs.GetInt("GameMusic")));
     }

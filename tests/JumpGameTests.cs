@@ -192,16 +192,48 @@ public class JumpGameTests : Fixture
         Assert.Null(Obj("Diamond(Clone)"));
     }
 
+    /// <summary>Drags 20 px a frame until the player is at least 0.2 aside, toward the obstacle on that side.</summary>
+    static void Steer(int direction)
+    {
+        int px = 0;
+        Engine.MouseDown(px);
+        while (PlayerAt.position.x * direction < 0.2f) Engine.MouseMove(px += 20 * direction);
+        Engine.MouseUp();
+    }
+
     [Theory]
     [InlineData(0, -1)]
     [InlineData(1, 1)]
-    public void AnObstacleEndsTheRunAndPushesThePlayerAway(int side, int direction)
+    public void AnObstacleEndsAnOffCentreRunAndPushesThePlayerAwayAndARevivalStandsClearOfIt(int side, int direction)
     {
         Play();
         UnityEngine.Object.Instantiate(Pile(1).obstacleList[0], Pile(1).DiamondOrObstacleSpwanPoint[side]);
+        Steer(direction);
         Until(() => State == JumpGameStatusManager.GameState.GAMEOVER, 2);
         Assert.Equal(direction, Math.Sign(Get<Rigidbody>("Player").velocity.x));
         Assert.True(Said("sound: obstacle") && Active("RevivalPanel"));
+        Engine.Wait(1);
+        Engine.Press("ADRevival");
+        Engine.Wait(1);
+        Assert.Equal(Pile(1).spawnPoint.position, PlayerAt.position);
+        Assert.Equal(1, Count("sound: obstacle"));
+        Assert.True(Active("GamePanel"));
+        Engine.Press("Tap");
+        Until(() => Player.score == 3, 2);
+    }
+
+    [Fact]
+    public void AnObstacleEndWithNoRevivalLeftShowsAndKeepsThatRunsScore()
+    {
+        JumpDatatManager.Instance.HistroyRecord = 1;
+        Play();
+        KeyWord.instance.RevivalNumber = 0;
+        UnityEngine.Object.Instantiate(Pile(2).obstacleList[1], Pile(2).DiamondOrObstacleSpwanPoint[0]);
+        Until(() => Player.score == 6, 2);
+        Steer(-1);
+        Until(() => State == JumpGameStatusManager.GameState.GAMEOVER, 2);
+        Assert.True(Active("ResultPanel"));
+        Assert.Equal((6, "6"), (JumpDatatManager.Instance.HistroyRecord, Text("NowScore")));
     }
 
     [Fact]

@@ -86,14 +86,13 @@ public class Main001Tests : Fixture
         Assert.True(Said("sound: sfx"));
     }
 
-    static UnlockSkinConditonShowmanager Unlock => Get<UnlockSkinConditonShowmanager>("UnlockSkin");
     static float Alpha(string name) => Get<CanvasGroup>(name).alpha;
 
-    void AssertEquipped()
+    void AssertEquipped(int id = 3, string panel = "", Color? colour = null)
     {
-        Assert.Equal((3, true, "skin3"), (PlayerPrefs.GetInt("UseSkinID"), Get<Toggle>("SkinToggle").isOn, Get<MeshRenderer>("Player").material.name));
-        Assert.Equal(new Color(1, 0.5f, 0), Get<ParticleSystem>("Player").main.startColor.color);
-        Assert.Equal((1f, 0f), (Alpha("SkinPanel"), Alpha("UnlockPanel")));
+        Assert.Equal((id, true, "skin" + id), (PlayerPrefs.GetInt("UseSkinID"), Get<Toggle>("SkinToggle" + panel).isOn, Get<MeshRenderer>("Player").material.name));
+        Assert.Equal(colour ?? new Color(1, 0.5f, 0), Get<ParticleSystem>("Player").main.startColor.color);
+        Assert.Equal((1f, 0f), (Alpha("SkinPanel"), Alpha("UnlockPanel" + panel)));
     }
 
     [Fact]
@@ -122,10 +121,9 @@ public class Main001Tests : Fixture
     [Fact]
     public void AnUnlockedSkinIsEquippedForNothingAndOkClosesThePanel()
     {
-        Unlock.isUnlock = true;
-        Engine.Press("Use");
-        Assert.Equal((0, "1"), (JumpDatatManager.Instance.DiamondNumber, Text("UnlockedSkins")));
-        AssertEquipped();
+        Engine.Press("UseUnlocked");
+        Assert.Equal((0, "1", false), (JumpDatatManager.Instance.DiamondNumber, Text("UnlockedSkins"), PlayerPrefs.HasKey("Skin5")));
+        AssertEquipped(5, "Unlocked", new Color(0, 0.5f, 1));
         Load("Main001");
         Engine.Frame();
         Engine.Press("OK");
@@ -142,7 +140,7 @@ public class Main001Tests : Fixture
         Assert.Single(Engine.objects, o => o.name == "SDK_Manager");
         ADManager ads = Get<ADManager>("ADManager");
         foreach (Action call in new Action[] { sdk.ShowBanner, sdk.ShowInsert, sdk.ShowNative, sdk.ShowNativeHall, sdk.ShowVideoStatic, sdk.CloseBanner,
-            sdk.OnPressBack, sdk.GetModuleFlag, sdk.Login, ads.ShowBanner, ads.ShowInsert, ads.ShowNative, ads.ShowNativeHall, ads.ShowVideoStatic,
+            sdk.OnPressBack, sdk.GetModuleFlag, () => sdk.SendEvent("level"), () => sdk.PayPlatform("order1", "coins", "", 6, 1), sdk.Login, ads.ShowBanner, ads.ShowInsert, ads.ShowNative, ads.ShowNativeHall, ads.ShowVideoStatic,
             ads.CloseBanner, ads.OnPressBack })
         {
             int lines = Engine.Output.Count(l => l.StartsWith("android: "));
@@ -150,7 +148,8 @@ public class Main001Tests : Fixture
             Assert.Equal(lines + 1, Engine.Output.Count(l => l.StartsWith("android: ")));
         }
         Assert.Equal(new[] { "showBannerStatic", "showInsertStatic", "showNativeStatic", "showNativeHallStatic", "showVideoStatic",
-            "closeBannerStatic", "onPressBack", "getModuleFlag", "login" }.Select(n => "android: " + n), Engine.Output.Where(l => l.StartsWith("android: ")).Skip(1).Take(9));
+            "closeBannerStatic", "onPressBack", "getModuleFlag", "sendEvent", "payPlatform", "login" }.Select(n => "android: " + n),
+            Engine.Output.Where(l => l.StartsWith("android: ")).Skip(1).Take(11));
     }
 
     [Theory]

@@ -32,7 +32,7 @@ namespace UnityEngine
 
     public class ParticleSystem : Component
     {
-        Color startColor = Color.white;
+        internal Color startColor = Color.white;
 
         public MainModule main => new MainModule(this);
 
