@@ -13,6 +13,8 @@ public class EndPanel : MonoBehaviour
     private int extraReward1;
     private int extraReward2;
     private int extraReward3;
+    // Set by the first claim, so a second press before the reload pays nothing.
+    private bool claimed;
 
     /// <summary>
     /// Only reward and the first extra are shown, but all three extras are paid.
@@ -30,6 +32,11 @@ public class EndPanel : MonoBehaviour
 
     public void GetReward()
     {
+        if (claimed)
+        {
+            return;
+        }
+        claimed = true;
         PlayerData.Instance.Coin += reward + extraReward1 + extraReward2 + extraReward3;
         // Reload is called by name through Invoke, so renaming that method breaks this.
         Invoke("Reload", 0.6f);
@@ -37,6 +44,11 @@ public class EndPanel : MonoBehaviour
 
     public void DoubleGetReward()
     {
+        if (claimed)
+        {
+            return;
+        }
+        claimed = true;
         SDK_Manager.instance.ShowVideoStatic();
         // Doubling pays twice the full sum, e.g. 100+20+0+0 pays 240.
         PlayerData.Instance.Coin += (reward + extraReward1 + extraReward2 + extraReward3)*2;

@@ -303,6 +303,9 @@ using UnityEngine;
             // Pushes sideways by x times 150, so the sign of x sets the direction.
             rigidbody.AddForce(new Vector3(x * 150, 0, 0));
 
-            obstacle.Play();
+            if (PlayerPrefs.GetInt("ISOPENBGM", 1) == 1)
+            {
+                obstacle.Play();
+            }
         }
     }

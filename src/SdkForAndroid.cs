@@ -86,13 +86,13 @@ public class SdkForAndroid : SdkBase
     public override void sendEvent(string eventMsg)
     {
         Debug.Log("norroro SdkForAndroid sendEvent()");
-        // Only the method name is passed on. eventMsg and the payment arguments never reach Java.
-        Call("sendEvent");
+        Call("sendEvent", eventMsg);
     }
 
     public override void payPlatform(string orderID, string pName, string param, int money, int flag)
     {
         Debug.Log("norroro SdkForAndroid payPlatform()");
+        // Only the method name is passed on; the payment arguments never reach Java.
         Call("payPlatform");
     }
 

@@ -195,6 +195,8 @@ public class FootballTests : Fixture
         Football.distance = 100;
         Manager.Instance.EndGame();
         Engine.Press("Get");
+        Engine.Press("Get");
+        Engine.Press("Double");
         Assert.Equal(500 + 72 + 72 + 108, PlayerData.Instance.Coin);
         Engine.Wait(0.6f);
         Assert.Equal(2, Count("scene: Game"));
@@ -202,8 +204,9 @@ public class FootballTests : Fixture
         Football.distance = 100;
         Manager.Instance.EndGame();
         Engine.Press("Double");
+        Engine.Press("Double");
         Assert.Equal(752 + 72 * 2, PlayerData.Instance.Coin);
-        Assert.True(Said("android: showVideoStatic"));
+        Assert.Equal(1, Count("android: showVideoStatic"));
         Engine.Wait(0.6f);
         Assert.Equal(3, Count("scene: Game"));
     }
