@@ -25,7 +25,7 @@ public class LobbyManager : MonoBehaviour
     {
         ShowPanel(mainPanel);
         StartCoroutine(UpdateCoin());
-        StartCoroutine(Abcd());
+        StartCoroutine(SaveLastTime());
     }
 
     private void Update()
@@ -36,14 +36,13 @@ public class LobbyManager : MonoBehaviour
         }
     }
 
-    private System.Collections.IEnumerator Abcd()
+    private System.Collections.IEnumerator SaveLastTime()
     {
         while (true)
         {
             // Stored as DayOfYear*1440 + Hour*60 + Minute, the minute count Manager reads; for example
             // day 10 at 03:05 gives 14400 + 180 + 5 = 14585.
-            var a = 1.0f * (System.DateTime.Now.DayOfYear * 1440 + System.DateTime.Now.Hour * 60 + System.DateTime.Now.Minute);
-            PlayerPrefs.SetFloat("LastTime", a);
+            PlayerPrefs.SetFloat("LastTime", System.DateTime.Now.DayOfYear * 1440 + System.DateTime.Now.Hour * 60 + System.DateTime.Now.Minute);
             // Real-time wait keeps the one-second save running when timeScale is 0.
             yield return new WaitForSecondsRealtime(1);
         }

@@ -113,7 +113,7 @@ public class Manager : MonoBehaviour
         }
         // Saves the current minute every second for as long as the scene runs. The next launch
         // reads it back as the last time played.
-        StartCoroutine(Abcd());
+        StartCoroutine(SaveLastTime());
     }
     // Update is called once per frame
     void Update()
@@ -190,7 +190,7 @@ public class Manager : MonoBehaviour
         yield return new WaitForSeconds(0.5f);
         perfectTips.SetActive(false);
     }
-    IEnumerator Abcd()
+    IEnumerator SaveLastTime()
     {
         while (true)
         {
