@@ -56,8 +56,8 @@ public class JumpDatatManager
     /// <summary>
     /// Renaming these keys leaves saved records and diamonds unread.
     /// </summary>
-    private string histroyRecordPlayerPrefabsKeys = "JUMPHISTROYRECORD";
-    private string diamondNumberPlayerPrefabsKeys = "JUMPDIAMONDNUMBER";
+    private string histroyRecordPlayerPrefsKey = "JUMPHISTROYRECORD";
+    private string diamondNumberPlayerPrefsKey = "JUMPDIAMONDNUMBER";
 
     /// <summary>
     /// 构造函数
@@ -73,7 +73,7 @@ public class JumpDatatManager
     /// </summary>
     private void GetDiamondNumber()
     {
-        diamondNumber = PlayerPrefs.GetInt(diamondNumberPlayerPrefabsKeys, 0);
+        diamondNumber = PlayerPrefs.GetInt(diamondNumberPlayerPrefsKey, 0);
     }
 
     /// <summary>
@@ -81,7 +81,7 @@ public class JumpDatatManager
     /// </summary>
     private void GetHistroyRecord()
     {
-        histroyRecord = PlayerPrefs.GetInt(histroyRecordPlayerPrefabsKeys, 0);
+        histroyRecord = PlayerPrefs.GetInt(histroyRecordPlayerPrefsKey, 0);
     }
 
     /// <summary>
@@ -89,7 +89,7 @@ public class JumpDatatManager
     /// </summary>
     private void SaveHistroyRecord()
     {
-        PlayerPrefs.SetInt(histroyRecordPlayerPrefabsKeys, histroyRecord);
+        PlayerPrefs.SetInt(histroyRecordPlayerPrefsKey, histroyRecord);
     }
 
     /// <summary>
@@ -97,6 +97,6 @@ public class JumpDatatManager
     /// </summary>
     private void SaveDiamondNumber()
     {
-        PlayerPrefs.SetInt(diamondNumberPlayerPrefabsKeys, diamondNumber);
+        PlayerPrefs.SetInt(diamondNumberPlayerPrefsKey, diamondNumber);
     }
 }

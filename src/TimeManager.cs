@@ -4,9 +4,9 @@ public class TimeManager : MonoBehaviour
 {
     public static TimeManager instance;
 
-    private string dateTimeDataPlayerPrefabsKey = "DATETIMEDATA";
-    private string isShowADButtonPlayerPrefabsKey = "ISSHOWADBUTTON";
-    private string adGetNumberPlayerPrefabsKey = "ADGETNUMBER";
+    private string dateTimeDataPlayerPrefsKey = "DATETIMEDATA";
+    private string isShowADButtonPlayerPrefsKey = "ISSHOWADBUTTON";
+    private string adGetNumberPlayerPrefsKey = "ADGETNUMBER";
 
     private int dateTimeData;
     private int isShowADButton;
@@ -63,14 +63,14 @@ public class TimeManager : MonoBehaviour
     //储存当前日期
     private void SaveDateTimeData()
     {
-        PlayerPrefs.SetInt(dateTimeDataPlayerPrefabsKey, dateTimeData);
+        PlayerPrefs.SetInt(dateTimeDataPlayerPrefsKey, dateTimeData);
     }
     //读取当前日期
     private void LoadDateTimeData()
     {
-        if (PlayerPrefs.HasKey(dateTimeDataPlayerPrefabsKey))
+        if (PlayerPrefs.HasKey(dateTimeDataPlayerPrefsKey))
         {
-            dateTimeData = PlayerPrefs.GetInt(dateTimeDataPlayerPrefabsKey);
+            dateTimeData = PlayerPrefs.GetInt(dateTimeDataPlayerPrefsKey);
         }
         else
         {
@@ -82,9 +82,9 @@ public class TimeManager : MonoBehaviour
     private void LoadADButtonIsShow()
 
     {
-        if (PlayerPrefs.HasKey(isShowADButtonPlayerPrefabsKey))
+        if (PlayerPrefs.HasKey(isShowADButtonPlayerPrefsKey))
         {
-            isShowADButton = PlayerPrefs.GetInt(isShowADButtonPlayerPrefabsKey);
+            isShowADButton = PlayerPrefs.GetInt(isShowADButtonPlayerPrefsKey);
         }
         else
         {
@@ -96,20 +96,20 @@ public class TimeManager : MonoBehaviour
     //保存广告按钮是否显示
     private void SaveADButtonIsShow()
     {
-        PlayerPrefs.SetInt(isShowADButtonPlayerPrefabsKey, isShowADButton);
+        PlayerPrefs.SetInt(isShowADButtonPlayerPrefsKey, isShowADButton);
     }
 
     //广告按钮可领取钻石次数
     private void LoadADGetNumber()
     {
         // Two claims when nothing is stored.
-        adGetNumber = PlayerPrefs.GetInt(adGetNumberPlayerPrefabsKey, 2);
+        adGetNumber = PlayerPrefs.GetInt(adGetNumberPlayerPrefsKey, 2);
     }
 
     //保存广告按钮可领取钻石次数
     private void SaveADGetNumber()
     {
-        PlayerPrefs.SetInt(adGetNumberPlayerPrefabsKey, adGetNumber);
+        PlayerPrefs.SetInt(adGetNumberPlayerPrefsKey, adGetNumber);
     }
 
     //设置广告按钮是否显示
