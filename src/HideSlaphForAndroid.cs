@@ -15,10 +15,10 @@ public class HideSlaphForAndroid : MonoBehaviour
 
     private void Start()
     {
-        StartCoroutine(LoadSence());
+        StartCoroutine(WaitThenFinish());
     }
 
-    IEnumerator LoadSence()
+    IEnumerator WaitThenFinish()
     {
         // Waits one frame, then another half second, before the splash is hidden.
         yield return 0;
