@@ -141,15 +141,15 @@ public class SDK_Manager : MonoBehaviour
     //代码混淆
     public void ConfuseCode()
     {
-        // The loop sum equals A(A-1)/2. With A up to 99999, about 5e9, that overflows int and the
-        // logged value wraps.
-        var A = UnityEngine.Random.Range(10, 100000);
-        int B = 0;
-        for (int i = 1; i < A; i++)
+        // The loop sum equals count(count-1)/2. With count up to 99999, about 5e9, that overflows int
+        // and the logged value wraps.
+        int count = UnityEngine.Random.Range(10, 100000);
+        int sum = 0;
+        for (int i = 1; i < count; i++)
         {
-            B += i;
+            sum += i;
         }
 
-        Debug.Log(B);
+        Debug.Log(sum);
     }
 }

@@ -41,7 +41,7 @@ public class Thron_Behavior_2 : MonoBehaviour
     bool sevenToSix = false;
     bool sixToFive = false;
     bool fiveToFour = false;
-    bool fourTothree = false;
+    bool fourToThree = false;
     bool threeToTwo = false;
     /// <summary>
     /// Every arrival block writes all fifteen flags. Adding a waypoint means adding its flags to
@@ -77,7 +77,7 @@ public class Thron_Behavior_2 : MonoBehaviour
                 sevenToSix = false;
                 sixToFive = false;
                 fiveToFour = false;
-                fourTothree = false;
+                fourToThree = false;
                 threeToTwo = false;
                 twoToOne = false;
             }
@@ -101,7 +101,7 @@ public class Thron_Behavior_2 : MonoBehaviour
                 sevenToSix = false;
                 sixToFive = false;
                 fiveToFour = false;
-                fourTothree = false;
+                fourToThree = false;
                 threeToTwo = false;
                 twoToOne = false;
             }
@@ -123,7 +123,7 @@ public class Thron_Behavior_2 : MonoBehaviour
                 sevenToSix = false;
                 sixToFive = false;
                 fiveToFour = false;
-                fourTothree = false;
+                fourToThree = false;
                 threeToTwo = false;
                 twoToOne = false;
             }
@@ -145,7 +145,7 @@ public class Thron_Behavior_2 : MonoBehaviour
                 sevenToSix = false;
                 sixToFive = false;
                 fiveToFour = false;
-                fourTothree = false;
+                fourToThree = false;
                 threeToTwo = false;
                 twoToOne = false;
             }
@@ -167,7 +167,7 @@ public class Thron_Behavior_2 : MonoBehaviour
                 sevenToSix = false;
                 sixToFive = false;
                 fiveToFour = false;
-                fourTothree = true;
+                fourToThree = true;
                 threeToTwo = false;
                 twoToOne = false;
             }
@@ -189,7 +189,7 @@ public class Thron_Behavior_2 : MonoBehaviour
                 sevenToSix = false;
                 sixToFive = false;
                 fiveToFour = false;
-                fourTothree = false;
+                fourToThree = false;
                 threeToTwo = false;
                 twoToOne = false;
             }
@@ -211,7 +211,7 @@ public class Thron_Behavior_2 : MonoBehaviour
                 sevenToSix = false;
                 sixToFive = false;
                 fiveToFour = false;
-                fourTothree = false;
+                fourToThree = false;
                 threeToTwo = false;
                 twoToOne = false;
             }
@@ -236,7 +236,7 @@ public class Thron_Behavior_2 : MonoBehaviour
                 sevenToSix = false;
                 sixToFive = false;
                 fiveToFour = false;
-                fourTothree = false;
+                fourToThree = false;
                 threeToTwo = false;
                 twoToOne = false;
             }
@@ -260,7 +260,7 @@ public class Thron_Behavior_2 : MonoBehaviour
                 sevenToSix = true;
                 sixToFive = false;
                 fiveToFour = false;
-                fourTothree = false;
+                fourToThree = false;
                 threeToTwo = false;
                 twoToOne = false;
             }
@@ -282,7 +282,7 @@ public class Thron_Behavior_2 : MonoBehaviour
                 sevenToSix = false;
                 sixToFive = true;
                 fiveToFour = false;
-                fourTothree = false;
+                fourToThree = false;
                 threeToTwo = false;
                 twoToOne = false;
             }
@@ -304,7 +304,7 @@ public class Thron_Behavior_2 : MonoBehaviour
                 sevenToSix = false;
                 sixToFive = false;
                 fiveToFour = true;
-                fourTothree = false;
+                fourToThree = false;
                 threeToTwo = false;
                 twoToOne = false;
             }
@@ -326,12 +326,12 @@ public class Thron_Behavior_2 : MonoBehaviour
                 sevenToSix = false;
                 sixToFive = false;
                 fiveToFour = false;
-                fourTothree = true;
+                fourToThree = true;
                 threeToTwo = false;
                 twoToOne = false;
             }
         }
-        else if (fourTothree == true)
+        else if (fourToThree == true)
         {
             thron.localPosition = Vector3.MoveTowards(thron.localPosition, point3.localPosition, speed * Time.deltaTime);
             if (thron.localPosition == point3.localPosition)
@@ -348,7 +348,7 @@ public class Thron_Behavior_2 : MonoBehaviour
                 sevenToSix = false;
                 sixToFive = false;
                 fiveToFour = false;
-                fourTothree = false;
+                fourToThree = false;
                 threeToTwo = true;
                 twoToOne = false;
             }
@@ -370,7 +370,7 @@ public class Thron_Behavior_2 : MonoBehaviour
                 sevenToSix = false;
                 sixToFive = false;
                 fiveToFour = false;
-                fourTothree = false;
+                fourToThree = false;
                 threeToTwo = false;
                 twoToOne = true;
             }
@@ -395,7 +395,7 @@ public class Thron_Behavior_2 : MonoBehaviour
                 sevenToSix = false;
                 sixToFive = false;
                 fiveToFour = false;
-                fourTothree = false;
+                fourToThree = false;
                 threeToTwo = false;
                 twoToOne = false;
             }
