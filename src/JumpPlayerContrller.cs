@@ -159,7 +159,7 @@ using UnityEngine;
 
             GetComponent<Rigidbody>().velocity = Vector3.zero;
             GetComponent<Rigidbody>().rotation = Quaternion.identity;
-            GetComponent<Rigidbody>().angularVelocity = new Vector3(0, 0, 0);
+            GetComponent<Rigidbody>().angularVelocity = Vector3.zero;
 
             transform.rotation = Quaternion.identity;
 

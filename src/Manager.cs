@@ -295,7 +295,7 @@ public class Manager : MonoBehaviour
             txtTargetTips.enabled = true;
             //更新目标距离，自动+2000米
             PlayerData.Instance.TargetDistance = Mathf.RoundToInt((dis / 1000f + 2) * 1000);
-            targetCoins = Mathf.RoundToInt(coins * 1f);
+            targetCoins = coins;
         }
         SDK_Manager.instance.ShowInsert();
         endPanel.ShowResult(coins, doubleCoins, perfectCoins, targetCoins);
